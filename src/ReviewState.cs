@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum ReviewState
+{
+    Off,
+    On,
+}
