@@ -15,6 +15,7 @@ public class Head : MonoBehaviour
     {
         up = true;
         down = true;
+        GameEventManager.GameStart += GameStart;
         GameEventManager.GameOver += GameOver;
     }
 
