@@ -26,7 +26,7 @@ namespace UnityEngine {
 		}
 
 		public static Object FindObjectOfType (Type type) {
-			return EngineLoop.Behaviours<Component> ().FirstOrDefault (type.IsInstanceOfType);
+			return EngineLoop.Active<Component> ().FirstOrDefault (type.IsInstanceOfType);
 		}
 
 		/// <summary>
@@ -273,7 +273,7 @@ namespace UnityEngine {
 		/// OnApplicationQuit.
 		/// </summary>
 		public static void Broadcast (string message, object value) {
-			foreach (MonoBehaviour b in Behaviours<MonoBehaviour> ()) {
+			foreach (MonoBehaviour b in Active<MonoBehaviour> ()) {
 				Send (b, message, value);
 			}
 		}
@@ -281,12 +281,12 @@ namespace UnityEngine {
 		public static void Frame () {
 			Time.deltaTime = FrameStep * Time.timeScale;
 			clock += Time.deltaTime;
-			foreach (MonoBehaviour b in Behaviours<MonoBehaviour> ().Where (b => !b.started)) {
+			foreach (MonoBehaviour b in Active<MonoBehaviour> ().Where (b => !b.started)) {
 				b.started = true;
 				Send (b, "Start", null);
 			}
 			foreach (string message in new[] { "Update", "OnGUI" }) {
-				foreach (MonoBehaviour b in Behaviours<MonoBehaviour> ()) {
+				foreach (MonoBehaviour b in Active<MonoBehaviour> ()) {
 					if (!b.destroyed && b.gameObject.activeInHierarchy) Send (b, message, null);
 				}
 			}
@@ -346,7 +346,7 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static List<T> Behaviours<T> () {
+		internal static List<T> Active<T> () {
 			return objects.Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<T> ()).ToList ();
 		}
 
