@@ -66,6 +66,13 @@ public class ButtonScript : MonoBehaviour
 		GameEventManager.gameStart += stop;
 	}
 
+	void OnDestroy()
+	{
+		GameEventManager.GameStart -= GameStart;
+		GameEventManager.GameOver -= GameOver;
+		GameEventManager.gameStart -= stop;
+	}
+
 	void GameStart()
 	{
 		Move.run = true;

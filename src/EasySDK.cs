@@ -46,7 +46,7 @@ public class EasySDK : MonoBehaviour {
 	private string adsMogoKey="YOUR_ADSMOGO_KEY";
 
 	/// <summary>
-	/// True means the next OnApplicationPause call is treated as a pause, false as a resume.
+	/// True means the next OnApplicationPause call that changes the state is a pause, false a resume.
 	/// </summary>
 	private bool isPause=true;
 
@@ -200,10 +200,14 @@ public class EasySDK : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Pause and resume are tracked by alternation, not by an argument. The first call pauses, the
-	/// second resumes, and so on.
+	/// The engine says whether the app is paused. A call that changes nothing, such as the
+	/// not-paused call some platforms make at startup, is ignored: Start reports the first resume.
 	/// </summary>
-	void OnApplicationPause() {
+	void OnApplicationPause(bool pauseStatus) {
+		if(pauseStatus!=isPause)
+		{
+			return;
+		}
 		if(isPause)
 		{
 			UmengController.onPause();

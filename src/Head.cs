@@ -19,6 +19,12 @@ public class Head : MonoBehaviour
         GameEventManager.GameOver += GameOver;
     }
 
+    void OnDestroy()
+    {
+        GameEventManager.GameStart -= GameStart;
+        GameEventManager.GameOver -= GameOver;
+    }
+
     void GameStart()
     {
         up = true;

@@ -26,6 +26,12 @@ public class Player : MonoBehaviour {
        
     }
 
+    void OnDestroy()
+    {
+        GameEventManager.GameStart -= GameStart;
+        GameEventManager.GameOver -= GameOver;
+    }
+
     void GameStart()
     {
         head.transform.localPosition = new Vector3(-10, 10, 0);

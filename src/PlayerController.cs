@@ -24,6 +24,12 @@ public class PlayerController : MonoBehaviour {
         GameEventManager.GameStart += GameStart;
         GameEventManager.GameOver += GameOver;
 	}
+
+	void OnDestroy()
+	{
+		GameEventManager.GameStart -= GameStart;
+		GameEventManager.GameOver -= GameOver;
+	}
 	
 	void GameStart()
 	{

@@ -23,8 +23,9 @@ public class SDKUtil
 			String newPath = Application.dataPath + "/Plugins/Android/res/drawable-ldpi/shareimg.jpg";
 			
 			// EncodeToPNG needs a texture marked readable, as the error below says.
+			byte[] png=shareimg.EncodeToPNG();
 			BinaryWriter writer=new BinaryWriter(new FileStream(newPath,FileMode.Create));
-			writer.Write(shareimg.EncodeToPNG());
+			writer.Write(png);
 			writer.Flush();
 			writer.Close();
 			Debug.Log("commit succuss");

@@ -25,6 +25,13 @@ public class barrierCreate : MonoBehaviour
         GameEventManager.gameStart += stop;
     }
 
+    void OnDestroy()
+    {
+        GameEventManager.GameStart -= GameStart;
+        GameEventManager.GameOver -= GameOver;
+        GameEventManager.gameStart -= stop;
+    }
+
     void GameStart()
     {
         StartCoroutine("Create");

@@ -171,6 +171,7 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		public void StartCoroutine (string methodName) {
+			if (destroyed) throw new MissingReferenceException ("The object of type '" + GetType ().Name + "' has been destroyed but you are still trying to access it.");
 			EngineLoop.Step (new EngineLoop.Coroutine { owner = this, name = methodName, routine = EngineLoop.Send (this, methodName, null) as IEnumerator });
 		}
 
@@ -207,6 +208,11 @@ namespace UnityEngine {
 
 		public void Translate (Vector3 translation) {
 			localPosition = localPosition + translation;
+		}
+	}
+
+	public class MissingReferenceException : Exception {
+		public MissingReferenceException (string message) : base (message) {
 		}
 	}
 
@@ -321,6 +327,9 @@ namespace UnityEngine {
 
 		static void Kill (GameObject go) {
 			if (go.destroyed) return;
+			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour> ().Where (b => b.awoken)) {
+				Send (b, "OnDestroy", null);
+			}
 			go.destroyed = true;
 			go.components.ForEach (c => c.destroyed = true);
 			objects.Remove (go);
@@ -340,6 +349,8 @@ namespace UnityEngine {
 			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour> ().Where (b => !b.awoken).ToList ()) {
 				b.awoken = true;
 				Send (b, "Awake", null);
+				// Unity tells each script after Awake that the app is not paused.
+				Send (b, "OnApplicationPause", false);
 			}
 			foreach (Transform child in go.transform.children.ToList ()) {
 				Awaken (child.gameObject);

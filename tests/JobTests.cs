@@ -42,6 +42,16 @@ public class JobTests : Playing {
 	}
 
 	[Fact]
+	public void AReloadedGameSceneSendsObstaclesAgain () {
+		Host.Start (1);
+		Play ("click enterGame", "click startGame", "wait 1");
+		Application.LoadLevel (1);
+		string run = Play ("wait 0.1", "click enterGame", "click startGame", "wait 7", "show");
+		Assert.DoesNotContain ("Error", run);
+		Assert.Equal (2, Regex.Matches (run, @"l\d\(Clone\)").Count);
+	}
+
+	[Fact]
 	public void UpRaisesTheHeadAndDownLowersIt () {
 		Host.Start (1);
 		Play ("click enterGame", "click startGame", "key down UpArrow", "wait 0.5", "key up UpArrow");

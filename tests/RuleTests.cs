@@ -131,8 +131,7 @@ public class BackgroundMusicControllerTests : Playing {
 public class EasySDKTests : Playing {
 	[Fact]
 	public void TheAppGoingAwayAndBackPausesAndResumesInTurn () {
-		Host.Start (1);
-		string life = Play ("wait 0.1", "sleep", "sleep", "sleep");
+		string life = Capture (() => Host.Start (1)) + Play ("wait 0.1", "sleep", "sleep", "sleep");
 		string[] calls = Regex.Matches (life, @"UMGameAgent\.(onPause|onResume)").Select (m => m.Groups [1].Value).ToArray ();
 		Assert.Equal (new[] { "onResume", "onPause", "onResume", "onPause" }, calls);
 	}
