@@ -63,14 +63,14 @@ public class ButtonScript : MonoBehaviour
 		BackgroundMusicController.Instance.Play (BGM);
 		GameEventManager.GameStart += GameStart;
 		GameEventManager.GameOver += GameOver;
-		GameEventManager.gameStart += stop;
+		GameEventManager.GameStop += stop;
 	}
 
 	void OnDestroy()
 	{
 		GameEventManager.GameStart -= GameStart;
 		GameEventManager.GameOver -= GameOver;
-		GameEventManager.gameStart -= stop;
+		GameEventManager.GameStop -= stop;
 	}
 
 	void GameStart()
@@ -169,10 +169,10 @@ public class ButtonScript : MonoBehaviour
 
 	void pausetReturn()
 	{
-		// Time is restored before gameStart is raised, so the title screen runs at normal speed.
+		// Time is restored before GameStop is raised, so the title screen runs at normal speed.
 		Time.timeScale = 1;
 		pauseBG.SetActive (false);
-		GameEventManager.triggergameStart ();
+		GameEventManager.triggerGameStop ();
 		overBG.SetActive (false);
 		titleBG.SetActive (true);
 	}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Static events. GameStart and gameStart are separate events that differ only in case.
+/// Static events: a run starts, ends in a game over, or is stopped to return to the title.
 /// </summary>
 public class GameEventManager {
 	public delegate void GameEvent ();
@@ -10,7 +10,7 @@ public class GameEventManager {
 
 	public static event GameEvent GameOver;
 
-	public static event GameEvent gameStart;
+	public static event GameEvent GameStop;
 
 	public static void triggerGameStart(){
 		// Raising an event with no subscribers does nothing.
@@ -25,9 +25,9 @@ public class GameEventManager {
 		}
 	}
 
-	public static void triggergameStart(){
-		if (gameStart != null) {    	
-			gameStart();    
+	public static void triggerGameStop(){
+		if (GameStop != null) {    	
+			GameStop();    
 		}
 	}
 }

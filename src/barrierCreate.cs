@@ -22,14 +22,14 @@ public class barrierCreate : MonoBehaviour
     {
         GameEventManager.GameStart += GameStart;
         GameEventManager.GameOver += GameOver;
-        GameEventManager.gameStart += stop;
+        GameEventManager.GameStop += stop;
     }
 
     void OnDestroy()
     {
         GameEventManager.GameStart -= GameStart;
         GameEventManager.GameOver -= GameOver;
-        GameEventManager.gameStart -= stop;
+        GameEventManager.GameStop -= stop;
     }
 
     void GameStart()
