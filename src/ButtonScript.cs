@@ -190,8 +190,8 @@ public class ButtonScript : MonoBehaviour
 
 	void share()
 	{
-		string ID = "我在雪球大冒险中冲刺了" + bestscoreNum + "米，你敢来挑战么？";
-		EasySDK.CallShare(ID);
+		string shareContent = "我在雪球大冒险中冲刺了" + bestscoreNum + "米，你敢来挑战么？";
+		EasySDK.CallShare(shareContent);
 		// The coin reward is given only on the first share. isShare is reset only in Awake.
 		if (!isShare)
 		{
