@@ -1,4 +1,4 @@
-// One short test for each job in JOBS.md, played from the host or called as the scripts call it.
+// One short test for each job the game offers, played from the host or called as the scripts call it.
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
